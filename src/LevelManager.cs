@@ -744,10 +744,9 @@ public class LevelManager : MonoBehaviour
 
         if (PlayerPrefs.GetString("MODE") == "Challange" && _Finish == false)
         {
-            // This uses a strict less-than while the fail check uses less-than-or-equal, so at
-            // exactly zero time the value is not refilled and the run fails again on the next
-            // frame.
-            if (TimeValue1 < 0)
+            // Less-than-or-equal, as in the fail check, so a run that timed out at exactly zero is
+            // refilled too.
+            if (TimeValue1 <= 0)
             {
                 TimeValue1 = 30;
             }

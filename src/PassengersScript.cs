@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// An idle passenger that plays a random idle animation every two seconds, sits on its first
-/// "stopforSeat" trigger, and stands at a "stop" trigger only after it has sat.
+/// An idle passenger that plays a random idle animation every two seconds, walks its path once the
+/// bus stands in the stop, sits on its first "stopforSeat" trigger, and stands at a "stop" trigger
+/// only after it has sat.
 /// </summary>
 public class PassengersScript : MonoBehaviour
 {
@@ -25,7 +26,13 @@ public class PassengersScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        // Once the bus stands in the stop, a passenger still idling walks its path into the
+        // "stopforSeat" trigger.
+        if (idleplay && LevelManager._levelManagerInstance._MovePassengers)
+        {
+            idleplay = false;
+            iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPath("path" + PathNo), "time", 6f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.none, "orientToPath", true, "delay", 0));
+        }
     }
     IEnumerator RandomClips()
     {

@@ -27,7 +27,7 @@ public class UnityAdsExample : MonoBehaviour
     }
     public void ShowRewardedAd()
     {
-        // When the video is not ready nothing is shown and no reward callback runs.
+        // When the video is not ready no reward callback runs; the no-ads text shows for a second.
         if (Advertisement.IsReady("rewardedVideo"))
         {
             var options = new ShowOptions { resultCallback = HandleShowResult };
@@ -36,6 +36,8 @@ public class UnityAdsExample : MonoBehaviour
         }
         else
         {
+            noAdstext.SetActive(true);
+            StartCoroutine(noTexthide());
         }
     }
 
@@ -133,7 +135,7 @@ public class UnityAdsExample : MonoBehaviour
 
     public  void  FreeCashMenu()
     {
-        if (PlayerPrefs.GetInt("NoAds") == 1)
+        if (PlayerPrefs.GetInt("noAdd") == 1)
         {
           
         }

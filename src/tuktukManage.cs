@@ -47,7 +47,7 @@ public class tuktukManage : MonoBehaviour
             // Free mode always spawns at point 1 whatever the level, while the camera still goes
             // to the level's point.
             InitPos = TukTukPosList[1].transform.position;
-            Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[2].transform.localRotation) as GameObject;
+            Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[1].transform.localRotation) as GameObject;
         }
         else if (PlayerPrefs.GetString("MODE") == "Challange")
         {
