@@ -373,7 +373,8 @@ namespace UnityEngine
             SceneManager.Reset();
         }
 
-        static List<MonoBehaviour> Scripts() => components.OfType<MonoBehaviour>().Where(s => s.gameObject.activeInHierarchy).ToList();
+        // A copy, as scripts may make or end objects while it is gone through; each is checked as it comes.
+        static List<MonoBehaviour> Scripts() => components.OfType<MonoBehaviour>().ToList();
 
         static List<GameObject> Roots() => components.OfType<Transform>().Where(t => t.parent == null).Select(t => t.gameObject).ToList();
 
