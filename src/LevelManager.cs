@@ -417,7 +417,7 @@ public class LevelManager : MonoBehaviour
             t1 += Time.deltaTime;
 
             minl = Mathf.Floor(t1 / 60).ToString("00");
-            secl = (t1 % 60).ToString("00");
+            secl = Mathf.Floor(t1 % 60).ToString("00");
             TimeValueShow1.text = minl + " : " + secl;
 
             // The player object may not be there yet in Free mode, so the lookup is repeated until
@@ -680,8 +680,8 @@ public class LevelManager : MonoBehaviour
             }
             else if (civiliankilled == true)
             {
-                LevelFailText.text = "Passenger Killed";
-                ReasonFail.text = "Oh No! You killed a Passenger!";
+                LevelFailText.text = "Civilian Killed";
+                ReasonFail.text = "Oh No! You killed a civilian!";
                 SuggestionFail.text = "Upgrade your Car! Get stronger brakes!";
             }
         }
@@ -741,6 +741,10 @@ public class LevelManager : MonoBehaviour
         pause.SetActive(true);
         speedtext.SetActive(true);
         timeBase.SetActive(true);
+        if (PlayerPrefs.GetInt("ControlSelection") == 2)
+        {
+            SteeringwheelObj.SetActive(true);
+        }
 
         if (PlayerPrefs.GetString("MODE") == "Challange" && _Finish == false)
         {
@@ -863,11 +867,11 @@ public class LevelManager : MonoBehaviour
     {
         t1 += Time.deltaTime;
         minl = Mathf.Floor(t1 / 60).ToString("00");
-        secl = (t1 % 60).ToString("00");
+        secl = Mathf.Floor(t1 % 60).ToString("00");
 
         TimeValue1 -= Time.deltaTime;
         min = Mathf.Floor(TimeValue1 / 60).ToString("00");
-        sec = (TimeValue1 % 60).ToString("00");
+        sec = Mathf.Floor(TimeValue1 % 60).ToString("00");
 
 
         if (TimeValue1 >= 0)

@@ -101,7 +101,7 @@ public class UnityAdsExample : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log("Exception occured");
+            Debug.LogError("Exception occured: " + e);
         }
 
 

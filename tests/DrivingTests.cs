@@ -42,7 +42,7 @@ public class ChallengeRun
         var lm = Play.Challenge(3, 1);
         Assert.True(lm.Level3.activeSelf && lm.Endpos3.activeSelf);
         Assert.False(lm.Level2.activeSelf || lm.Endpos4.activeSelf);
-        Play.Run(61);
+        Play.Run(60.4f);
         Assert.Equal("02 : 59", lm.TimeValueShow1.text);
     }
 
@@ -124,7 +124,7 @@ public class FailAndContinue
     [InlineData(2, "Passenger Killed", "Oh No! You killed a Passenger!", "Upgrade your Car! Get stronger brakes!")]
     [InlineData(3, "Down Hill", "Oh No! You fell off the hill!", "Upgrade your Car for better controls!")]
     [InlineData(4, "Worker Killed", "Oh No! You killed a worker!", "Upgrade your Car! Get stronger brakes!")]
-    [InlineData(5, "Passenger Killed", "Oh No! You killed a Passenger!", "Upgrade your Car! Get stronger brakes!")]
+    [InlineData(5, "Civilian Killed", "Oh No! You killed a civilian!", "Upgrade your Car! Get stronger brakes!")]
     public void TheFailBoxNamesTheFirstReasonInOrder(int reason, string title, string why, string suggestion)
     {
         var lm = Play.Challenge(1, 1);
@@ -152,15 +152,18 @@ public class FailAndContinue
         Assert.False(lm.FailBox.activeSelf);
     }
 
+    // With the steering wheel chosen, the fail box hides the wheel and Continue shows it again.
     [Fact]
-    public void ContinueAfterACrashClearsTheFlagsAndGives40PercentHealth()
+    public void ContinueAfterACrashClearsTheFlagsGives40PercentHealthAndShowsTheWheel()
     {
-        var lm = Play.Challenge(1, 1);
+        var lm = Play.Challenge(1, 1, () => PlayerPrefs.SetInt("ControlSelection", 2));
         lm.helthbar.fillAmount = 0;
         lm.workerKilled = true;
         Play.Run(0.2f);
         Assert.Equal("Crashed", lm.LevelFailText.text);
+        Assert.False(lm.SteeringwheelObj.activeSelf);
         Play.Button("Continue").ShowRewardedAd();
+        Assert.True(lm.SteeringwheelObj.activeSelf);
         Assert.Equal(0.4f, lm.helthbar.fillAmount);
         Assert.False(lm.workerKilled || lm.Player.GetComponent<Rigidbody>().isKinematic);
         Play.Run(0.2f);
