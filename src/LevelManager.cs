@@ -127,15 +127,11 @@ public class LevelManager : MonoBehaviour
     public RCC_MobileButtons mobileButtonScript;
     public RCC_Camera rcccamObj;
     public UnityAdsExample unityAdsObj;
-    private float t;
-    private int Val;
-    private float t1;
-    private float t2;
-    private float t3;
-    private string minl;
-    private string min;
-    private string secl;
-    private string sec;
+    private float elapsedTime;
+    private string elapsedMin;
+    private string remainingMin;
+    private string elapsedSec;
+    private string remainingSec;
 
     private void Awake()
     {
@@ -414,11 +410,11 @@ public class LevelManager : MonoBehaviour
             // Free mode counts time upward only; it has no limit, no grading and no _LevelChk
             // latch. Because of that, failCondition runs again on every frame while a fall or
             // worker kill flag stays set.
-            t1 += Time.deltaTime;
+            elapsedTime += Time.deltaTime;
 
-            minl = Mathf.Floor(t1 / 60).ToString("00");
-            secl = Mathf.Floor(t1 % 60).ToString("00");
-            TimeValueShow1.text = minl + " : " + secl;
+            elapsedMin = Mathf.Floor(elapsedTime / 60).ToString("00");
+            elapsedSec = Mathf.Floor(elapsedTime % 60).ToString("00");
+            TimeValueShow1.text = elapsedMin + " : " + elapsedSec;
 
             // The player object may not be there yet in Free mode, so the lookup is repeated until
             // it is found.
@@ -567,18 +563,17 @@ public class LevelManager : MonoBehaviour
 
         if (PlayerPrefs.GetInt("SELECTED_BUS") == 1)
         {
-            Val = ((int)(helthbar.fillAmount * 100f));
+            PassengerComfertBonus = (int)(helthbar.fillAmount * 100f);
         }
         else if (PlayerPrefs.GetInt("SELECTED_BUS") == 2)
         {
-            Val = ((int)(helthbar.fillAmount * 200f));
+            PassengerComfertBonus = (int)(helthbar.fillAmount * 200f);
         }
         else if (PlayerPrefs.GetInt("SELECTED_BUS") == 3)
         {
-            Val = ((int)(helthbar.fillAmount * 300f));
+            PassengerComfertBonus = (int)(helthbar.fillAmount * 300f);
         }
-        print(Val);
-        PassengerComfertBonus = Val;
+        print(PassengerComfertBonus);
         TotalBonus = levelRewardValue + PassengerComfertBonus + TimeBonusValue;
 
     }
@@ -592,9 +587,9 @@ public class LevelManager : MonoBehaviour
         if (DoubleRewards == false)
         {
 
-            distanceShow.text = (float)System.Math.Round((double)playerscript.distanceTravelled, 2) + "km";
-            // minl and secl hold the elapsed time last written by TimeManagement.
-            timetakenshow.text = minl + " : " + secl;
+            distanceShow.text = (float)System.Math.Round(playerscript.distanceTravelled, 2) + "km";
+            // elapsedMin and elapsedSec hold the elapsed time last written by TimeManagement.
+            timetakenshow.text = elapsedMin + " : " + elapsedSec;
             levelRewardShow.text = "" + levelRewardValue;
             PassengerComfertBonusshow.text = "" + PassengerComfertBonus;
             TimeBonus.text = "" + TimeBonusValue;
@@ -602,8 +597,8 @@ public class LevelManager : MonoBehaviour
         }
         else if (DoubleRewards == true)
         {
-            distanceShow.text = (float)System.Math.Round((double)playerscript.distanceTravelled, 2)  + "km";
-            timetakenshow.text = minl + " : " + secl;
+            distanceShow.text = (float)System.Math.Round(playerscript.distanceTravelled, 2)  + "km";
+            timetakenshow.text = elapsedMin + " : " + elapsedSec;
             levelRewardShow.text = "" + levelRewardValue + " x 2";
             PassengerComfertBonusshow.text = "" + PassengerComfertBonus + " x 2";
             TimeBonus.text = "" + TimeBonusValue + " x 2";
@@ -865,18 +860,18 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     void TimeManagement()
     {
-        t1 += Time.deltaTime;
-        minl = Mathf.Floor(t1 / 60).ToString("00");
-        secl = Mathf.Floor(t1 % 60).ToString("00");
+        elapsedTime += Time.deltaTime;
+        elapsedMin = Mathf.Floor(elapsedTime / 60).ToString("00");
+        elapsedSec = Mathf.Floor(elapsedTime % 60).ToString("00");
 
         TimeValue1 -= Time.deltaTime;
-        min = Mathf.Floor(TimeValue1 / 60).ToString("00");
-        sec = Mathf.Floor(TimeValue1 % 60).ToString("00");
+        remainingMin = Mathf.Floor(TimeValue1 / 60).ToString("00");
+        remainingSec = Mathf.Floor(TimeValue1 % 60).ToString("00");
 
 
         if (TimeValue1 >= 0)
         {
-            TimeValueShow1.text = min + " : " + sec;
+            TimeValueShow1.text = remainingMin + " : " + remainingSec;
         }
         else
         {
