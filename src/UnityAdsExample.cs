@@ -6,7 +6,6 @@ using System;
 
 public class UnityAdsExample : MonoBehaviour
 {
-    int totalCash;
     public static bool iscontinueads;
     public int buttonIndex;
     public GameObject noAdstext;
