@@ -24,8 +24,6 @@ public class tuktukManage : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Vector3 InitPos;
-
         // The result starts with this object's own transform, so index 0 is never a spawn point
         // and child n lands at index n. Inactive children are skipped and shift every later index,
         // as do entries already set in the Inspector.
@@ -46,8 +44,7 @@ public class tuktukManage : MonoBehaviour
 
             // Free mode always spawns at point 1 whatever the level, while the camera still goes
             // to the level's point.
-            InitPos = TukTukPosList[1].transform.position;
-            Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[1].transform.localRotation) as GameObject;
+            Auto = Instantiate(Tuktukprefab, TukTukPosList[1].transform.position, TukTukPosList[1].transform.localRotation);
         }
         else if (PlayerPrefs.GetString("MODE") == "Challange")
         {
@@ -190,97 +187,75 @@ public class tuktukManage : MonoBehaviour
     /// </summary>
     void TuktukInititionPosition()
     {
-        Vector3 InitPos;
-
         switch (level.levelno)
         {
 
             case 1:
-                InitPos = TukTukPosList[1].transform.position;
                 // localRotation is relative to the point's parent. It matches the point's facing
                 // only while that parent is unrotated.
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[1].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[1].transform.position, TukTukPosList[1].transform.localRotation);
                 break;
             case 2:
-                InitPos = TukTukPosList[2].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[2].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[2].transform.position, TukTukPosList[2].transform.localRotation);
                 break;
             case 3:
-                InitPos = TukTukPosList[3].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[3].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[3].transform.position, TukTukPosList[3].transform.localRotation);
                 break;
             case 4:
-                InitPos = TukTukPosList[4].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[4].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[4].transform.position, TukTukPosList[4].transform.localRotation);
                 break;
             case 5:
-                InitPos = TukTukPosList[5].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[5].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[5].transform.position, TukTukPosList[5].transform.localRotation);
                 break;
             case 6:
-                InitPos = TukTukPosList[6].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[6].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[6].transform.position, TukTukPosList[6].transform.localRotation);
                 break;
             case 7:
-                InitPos = TukTukPosList[7].transform.position; 
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[7].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[7].transform.position, TukTukPosList[7].transform.localRotation);
                 break;
 
             case 8:
-                InitPos = TukTukPosList[8].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[8].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[8].transform.position, TukTukPosList[8].transform.localRotation);
                 break;
 
             case 9:
-                InitPos = TukTukPosList[9].transform.position; 
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[9].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[9].transform.position, TukTukPosList[9].transform.localRotation);
                 break;
 
             case 10:
-                InitPos = TukTukPosList[10].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[10].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[10].transform.position, TukTukPosList[10].transform.localRotation);
                 break;
 
             case 11:
-                InitPos = TukTukPosList[11].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[11].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[11].transform.position, TukTukPosList[11].transform.localRotation);
                 break;
             case 12:
-                InitPos = TukTukPosList[12].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[12].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[12].transform.position, TukTukPosList[12].transform.localRotation);
                 break;
             case 13:
-                InitPos = TukTukPosList[13].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[13].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[13].transform.position, TukTukPosList[13].transform.localRotation);
                 break;
             case 14:
-                InitPos = TukTukPosList[14].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[14].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[14].transform.position, TukTukPosList[14].transform.localRotation);
                 break;
             case 15:
-                InitPos = TukTukPosList[15].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[15].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[15].transform.position, TukTukPosList[15].transform.localRotation);
                 break;
             case 16:
-                InitPos = TukTukPosList[16].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[16].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[16].transform.position, TukTukPosList[16].transform.localRotation);
                 break;
             case 17:
-                InitPos = TukTukPosList[17].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[17].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[17].transform.position, TukTukPosList[17].transform.localRotation);
                 break;
             case 18:
-                InitPos = TukTukPosList[18].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[18].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[18].transform.position, TukTukPosList[18].transform.localRotation);
                 break;
 
             case 19:
-                InitPos = TukTukPosList[19].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[19].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[19].transform.position, TukTukPosList[19].transform.localRotation);
                 break;
             case 20:
-                InitPos = TukTukPosList[20].transform.position;
-                Auto = Instantiate(Tuktukprefab, InitPos, TukTukPosList[20].transform.localRotation) as GameObject;
+                Auto = Instantiate(Tuktukprefab, TukTukPosList[20].transform.position, TukTukPosList[20].transform.localRotation);
                 break;
             default:
                 break;

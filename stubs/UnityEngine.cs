@@ -25,12 +25,12 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.components.OfType<T>().Where(c => (c as Component).gameObject.activeInHierarchy).ToArray();
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var clone = ((GameObject)original).Clone(null);
+            var clone = (original as GameObject).Clone(null);
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            return clone;
+            return clone as T;
         }
 
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
